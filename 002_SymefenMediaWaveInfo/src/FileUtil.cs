@@ -13,7 +13,7 @@ namespace Symefen.Media.WaveInfo
 			if(s != null)
 			{
 				int i = s.IndexOf('\0');
-				if(i < s.Length && i > 0)
+				if(i < s.Length && i >= 0)
 					s = s.Substring(0, s.IndexOf('\0'));
 			}
 			return s;
