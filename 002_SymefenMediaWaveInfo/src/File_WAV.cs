@@ -28,6 +28,7 @@ namespace Symefen.Media.WaveInfo
 			Tags.Genre = WAV.GetFrameValue(WaveTags.eFrames.Genre);
 			Tags.Rating = WAV.GetFrameValue(WaveTags.eFrames.Rating);
 			Tags.Miliseconds = WAV.FormatInfo.Miliseconds;
+			Tags.Time = System.TimeSpan.FromSeconds(WAV.FormatInfo.Miliseconds / 1000).ToString();
 			Tags.Bitrate = WAV.FormatInfo.Bitrate;
 			Tags.BitResolution = WAV.FormatInfo.BitResolution;
 			Tags.Channels = WAV.FormatInfo.Channels;
