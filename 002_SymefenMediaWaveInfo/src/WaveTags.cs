@@ -172,6 +172,7 @@ namespace Symefen.Media.WaveInfo
 				else //Info chunk is not last
 				{
 					stream = File.Open(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+					offset = infoChunk.Offset;
 					stream.Seek(-bytesAfterInfoChunk,SeekOrigin.End);
 					newBuff = new byte[bytesAfterInfoChunk];
 					stream.Read(newBuff,0,(int)bytesAfterInfoChunk);
@@ -180,6 +181,12 @@ namespace Symefen.Media.WaveInfo
 					stream.Write(infoBuf,0,infoBuf.Length);
 					stream.Write(newBuff,0,(int)bytesAfterInfoChunk);
 				}
+				//Keep the chunk just written for the next save, and the RIFF size in step
+				infoChunk = new RIFF_Chunk(infoBuf,offset);
+				newBuff = new byte[4];
+				FileUtil.Int32ToBytesLE((int)stream.Length-8,newBuff,0);
+				stream.Seek(4,SeekOrigin.Begin);
+				stream.Write(newBuff,0,4);
 			}
 			catch(Exception e)
 			{
