@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using Symefen.Media;
 using Symefen.Media.WaveInfo;
 
 namespace Symefen.Media.Example
