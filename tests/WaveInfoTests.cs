@@ -78,9 +78,11 @@ namespace Symefen.Media.Tests
 			wav.LoadInfo();
 			wav.SetFrameValue(WaveTags.eFrames.Artist, "Handel");
 			wav.SetFrameValue(WaveTags.eFrames.Title, "Air on the G String");
+			wav.SetFrameValue(WaveTags.eFrames.Keywords, "fugue");
 			wav.SaveInfo();
 			wav.SetFrameValue(WaveTags.eFrames.Title, "Aria");
 			wav.SetFrameValue(WaveTags.eFrames.Comment, null);
+			wav.GetFrameByType(WaveTags.eFrames.Keywords).Value = null;
 			wav.SaveInfo();
 
 			byte[] file = File.ReadAllBytes(tags.FileFullPath);
@@ -94,6 +96,7 @@ namespace Symefen.Media.Tests
 			Assert.Equal("Handel", read.GetFrameValue(WaveTags.eFrames.Artist));
 			Assert.Equal("Aria", read.GetFrameValue(WaveTags.eFrames.Title));
 			Assert.Null(read.GetFrameValue(WaveTags.eFrames.Comment));
+			Assert.Null(read.GetFrameValue(WaveTags.eFrames.Keywords));
 			Assert.Equal(1411, read.FormatInfo.Bitrate);
 			Assert.Equal(22, read.FormatInfo.Miliseconds);
 		}

@@ -41,6 +41,8 @@ namespace Symefen.Media.WaveInfo
 		}
 		internal byte[] ToByteArray()
 		{
+			if(Value == null) // Deleted frame is not written, as its Size is 0
+				return new byte[0];
 			int bufSize = Value.Length + padding.Length;
 			byte[] buf = new byte[8 + bufSize];
 			Array.Copy(Encoding.ASCII.GetBytes(frameID), buf, 4);
