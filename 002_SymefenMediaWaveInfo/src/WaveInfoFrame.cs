@@ -20,6 +20,7 @@ namespace Symefen.Media.WaveInfo
 		{
 			Value = FrameValue;
 			frameID = ID;
+			frameType = (WaveTags.eFrames)(-1); // An ID not in InfoFramesID has no type
 			for(int i = 0; i < WaveTags.InfoFramesID.Length; i++)
 				if(ID == WaveTags.InfoFramesID[i])
 				{
