@@ -34,7 +34,7 @@ namespace Symefen.Media.WaveInfo
 		{
 			long count = Math.Max(0, Math.Min(size, stream.Length - (offset + HEADER_SIZE)));
 			byte[] buf = new byte[count];
-			stream.Seek(offset+8,System.IO.SeekOrigin.Begin);
+			stream.Seek(offset+HEADER_SIZE,System.IO.SeekOrigin.Begin);
 			stream.Read(buf, 0, (int)count);
 			return buf;
 		}

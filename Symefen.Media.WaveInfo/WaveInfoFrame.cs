@@ -45,10 +45,10 @@ namespace Symefen.Media.WaveInfo
 			if(Value == null) // Deleted frame is not written, as its Size is 0
 				return new byte[0];
 			int bufSize = Value.Length + padding.Length;
-			byte[] buf = new byte[8 + bufSize];
+			byte[] buf = new byte[RIFF_Chunk.HEADER_SIZE + bufSize];
 			Array.Copy(Encoding.ASCII.GetBytes(frameID), buf, 4);
 			FileUtil.Int32ToBytesLE(bufSize, buf, 4);
-			Array.Copy(Encoding.ASCII.GetBytes(Value + padding),0 , buf, 8, bufSize);
+			Array.Copy(Encoding.ASCII.GetBytes(Value + padding),0 , buf, RIFF_Chunk.HEADER_SIZE, bufSize);
 			return buf;
 		}
 		//************ Properties *****************
@@ -79,7 +79,7 @@ namespace Symefen.Media.WaveInfo
 						padding = "\0\0"; 
 					else // 1 byte padding
 						padding = "\0";
-					size = 8 + Value.Length + padding.Length ;
+					size = RIFF_Chunk.HEADER_SIZE + Value.Length + padding.Length ;
 				}
 				else
 				{

@@ -138,7 +138,7 @@ namespace Symefen.Media.WaveInfo
 					infoBufSize += infoFrame.Size;
 				infoBuf = new byte[infoBufSize];
 				Array.Copy(Encoding.ASCII.GetBytes("LIST"),infoBuf,4);
-				FileUtil.Int32ToBytesLE(infoBufSize-8,infoBuf,4);
+				FileUtil.Int32ToBytesLE(infoBufSize-RIFF_Chunk.HEADER_SIZE,infoBuf,4);
 				Array.Copy(Encoding.ASCII.GetBytes("INFO"),0,infoBuf,8,4);
 				
 				byte[] frmBuf;
@@ -176,7 +176,7 @@ namespace Symefen.Media.WaveInfo
 					stream.Seek(-bytesAfterInfoChunk,SeekOrigin.End);
 					newBuff = new byte[bytesAfterInfoChunk];
 					stream.Read(newBuff,0,(int)bytesAfterInfoChunk);
-					stream.SetLength(stream.Length-infoChunk.Size-8+infoBuf.Length);
+					stream.SetLength(stream.Length-infoChunk.Size-RIFF_Chunk.HEADER_SIZE+infoBuf.Length);
 					stream.Seek(infoChunk.Offset,SeekOrigin.Begin);
 					stream.Write(infoBuf,0,infoBuf.Length);
 					stream.Write(newBuff,0,(int)bytesAfterInfoChunk);
@@ -184,7 +184,7 @@ namespace Symefen.Media.WaveInfo
 				//Keep the chunk just written for the next save, and the RIFF size in step
 				infoChunk = new RIFF_Chunk(infoBuf,offset);
 				newBuff = new byte[4];
-				FileUtil.Int32ToBytesLE((int)stream.Length-8,newBuff,0);
+				FileUtil.Int32ToBytesLE((int)stream.Length-RIFF_Chunk.HEADER_SIZE,newBuff,0);
 				stream.Seek(4,SeekOrigin.Begin);
 				stream.Write(newBuff,0,4);
 			}
@@ -244,21 +244,21 @@ namespace Symefen.Media.WaveInfo
 		//******* Private methods *********
 		private void GetChunks()
 		{
-			byte[] buf = new byte[8];
+			byte[] buf = new byte[RIFF_Chunk.HEADER_SIZE];
 			chunks = new ArrayList();
 			RIFF_Chunk chunk = null;
 			long pos = 12; //Position of first chunk - standart wav header is 44 bytes, but i want to skip ID,offsets int he begin.
 			while(pos < stream.Length)
 			{
 				stream.Seek(pos,SeekOrigin.Begin);
-				stream.Read(buf,0,8);
+				stream.Read(buf,0,RIFF_Chunk.HEADER_SIZE);
 				//Skip 0x00
 				while(buf[0] == 0x00)
 				{
 					stream.Seek(++pos, SeekOrigin.Begin);
 					if(pos == stream.Length)
 						return;
-					stream.Read(buf, 0, 8);
+					stream.Read(buf, 0, RIFF_Chunk.HEADER_SIZE);
 				}
 				chunk = new RIFF_Chunk(buf,pos);
 				chunks.Add(chunk);
@@ -310,12 +310,12 @@ namespace Symefen.Media.WaveInfo
 				chunk = (RIFF_Chunk)chunks[i];
 				if( chunk.ID == "LIST")
 				{
-					stream.Seek(chunk.Offset+8,SeekOrigin.Begin);
+					stream.Seek(chunk.Offset+RIFF_Chunk.HEADER_SIZE,SeekOrigin.Begin);
 					stream.Read(buf,0,4);
 					if(Encoding.ASCII.GetString(buf,0,4) == "INFO")
 					{
 						infoChunk = chunk;
-						bytesAfterInfoChunk = stream.Length - (chunk.Offset+8) - chunk.Size;
+						bytesAfterInfoChunk = stream.Length - (chunk.Offset+RIFF_Chunk.HEADER_SIZE) - chunk.Size;
 						if(bytesAfterInfoChunk < 0)
 							bytesAfterInfoChunk = 0;
 						break;
@@ -338,7 +338,7 @@ namespace Symefen.Media.WaveInfo
 					i++;
 					continue;
 				}
-				if(buf.Length - i < 8)
+				if(buf.Length - i < RIFF_Chunk.HEADER_SIZE)
 					break;
 				frameID = Encoding.ASCII.GetString(buf,i,4);
 				i += 4;
