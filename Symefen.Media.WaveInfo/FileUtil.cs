@@ -14,7 +14,7 @@ namespace Symefen.Media.WaveInfo
 			{
 				int i = s.IndexOf('\0');
 				if(i < s.Length && i >= 0)
-					s = s.Substring(0, s.IndexOf('\0'));
+					s = s.Substring(0, i);
 			}
 			return s;
 		}

@@ -75,7 +75,7 @@ namespace Symefen.Media.WaveInfo
 				frameValue = value;
 				if(value != null)
 				{
-					if((Value.Length % 2m) == 0) // 2byte align padding
+					if(Value.Length % 2 == 0) // 2byte align padding
 						padding = "\0\0"; 
 					else // 1 byte padding
 						padding = "\0";
