@@ -183,10 +183,10 @@ namespace Symefen.Media.WaveInfo
 				}
 				//Keep the chunk just written for the next save, and the RIFF size in step
 				infoChunk = new RIFF_Chunk(infoBuf,offset);
-				newBuff = new byte[4];
-				FileUtil.Int32ToBytesLE((int)stream.Length-RIFF_Chunk.HEADER_SIZE,newBuff,0);
+				byte[] riffSize = new byte[4];
+				FileUtil.Int32ToBytesLE((int)stream.Length-RIFF_Chunk.HEADER_SIZE,riffSize,0);
 				stream.Seek(4,SeekOrigin.Begin);
-				stream.Write(newBuff,0,4);
+				stream.Write(riffSize,0,4);
 			}
 			catch(Exception e)
 			{
@@ -289,10 +289,10 @@ namespace Symefen.Media.WaveInfo
 			if(compression == 1)
 			{
 				bitResolution = FileUtil.BytesLE_ToInt16(buf,14);
-				fmtChunk = FindChunk("data");
-				if(fmtChunk != null)
+				RIFF_Chunk dataChunk = FindChunk("data");
+				if(dataChunk != null)
 				{
-					lengthMs = (1000 * fmtChunk.Size / ((bitResolution/8) * numChans * sampleRate));
+					lengthMs = (1000 * dataChunk.Size / ((bitResolution/8) * numChans * sampleRate));
 				}
 			}
 			waveFormat = new WaveFormat(bitResolution,numChans,lengthMs , sampleRate);
